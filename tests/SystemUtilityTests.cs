@@ -51,6 +51,14 @@ public class SystemUtilityTests
     }
 
     [Fact]
+    public void ImpactVibrateVibratesOnce()
+    {
+        var before = Handheld.vibrations;
+        SystemUtility.Instance.ImpactVibrate();
+        Assert.Equal(before + 1, Handheld.vibrations);
+    }
+
+    [Fact]
     public void RepliesReachOnlyAWaitingCallbackOnce()
     {
         SystemUtility.Instance.SetClipboard("copied");

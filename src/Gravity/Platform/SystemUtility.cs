@@ -71,6 +71,7 @@ namespace Gravity.Platform
 
         public void ImpactVibrate()
         {
+            Handheld.Vibrate();
         }
     }
 }

@@ -12,7 +12,7 @@ public class SystemUtilityDebug : MonoBehaviour
     public Rect windowRect = new Rect(10, 10, 500, 500);
     void OnGUI()
     {
-        GUILayout.Window(windowID, windowRect, DebugWindow, "System Utility Debug");
+        windowRect = GUILayout.Window(windowID, windowRect, DebugWindow, "System Utility Debug");
     }
 
     void DebugWindow(int id)

@@ -96,4 +96,14 @@ public class SystemUtilityTests
         Assert.Equal("ios", new IOSUtility().GetChannelID());
     }
 
+    [Fact]
+    public void DebugWindowPastesWhatItCopied()
+    {
+        var debug = new GameObject("SystemUtilityDebug").AddComponent<SystemUtilityDebug>();
+        Frame.Run(debug, "first", null);
+        Frame.Run(debug, null, "Copy");
+        Frame.Run(debug, "second", null);
+        Frame.Run(debug, null, "Paste");
+        Assert.Equal("first", debug.content);
+    }
 }

@@ -11,8 +11,7 @@ namespace Gravity.Platform.IOS
         public void GetClipboard(Action<string> callback) { }
         public string GetChannelID()
         {
-            string channelID = "ios";
-            return channelID;
+            return "ios";
         }
     }
 }
